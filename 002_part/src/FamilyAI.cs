@@ -253,18 +253,17 @@ public class FamilyAI : MonoBehaviour
 
     public void NewTarget()
     {
-        // The range is 1..Length-2 as an index into nodes. With 5 nodes this picks 1..4, so
-        // nodes[0] is never chosen.
-        CurrentNode = Random.Range(1, pathTransforms.Length - 1);
+        // Any of the nodes may be chosen.
+        CurrentNode = Random.Range(0, nodes.Count);
         target = nodes[CurrentNode].transform;
     }
     /// <summary>
-    /// Picks a node whose GameObject differs from obj. With only one selectable node equal to obj,
-    /// this recursion never ends.
+    /// Picks a node whose GameObject differs from obj. With only one node, equal to obj, this
+    /// recursion never ends.
     /// </summary>
     public void NewTarget(GameObject obj)
     {
-        CurrentNode = Random.Range(1, pathTransforms.Length - 1);
+        CurrentNode = Random.Range(0, nodes.Count);
         if(obj == nodes[CurrentNode].gameObject)
         {
             NewTarget(obj);
