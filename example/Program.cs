@@ -20,6 +20,7 @@ public static class Program
     static void Main(string[] args)
     {
         BuildScene(args.Length > 0 ? args[0] : "Gameplay");
+        Host.Frame();
         string line;
         while ((line = Console.ReadLine()) != null)
         {
