@@ -1,3 +1,5 @@
+using System.Linq;
+using TMPro;
 using UnityEngine;
 using Xunit;
 
@@ -26,4 +28,7 @@ static class Play
     /// <summary>The contact message, as the host delivers it: OnTriggerEnter, OnTriggerStay or OnTriggerExit.</summary>
     public static void Touch(string name, string message, string other) =>
         GameObject.Find(name).SendMessage(message, GameObject.Find(other).GetComponent<Collider>());
+
+    /// <summary>Whether some text on screen, a floating one included, reads this.</summary>
+    public static bool Shows(string text) => Object.FindObjectsOfType<TextMeshProUGUI>().Any(t => t.text == text);
 }
