@@ -190,7 +190,10 @@ public static class Program
             case "stay":
             case "exit":
                 GameObject other = Find(word[2]);
-                Find(word[1])?.SendMessage("OnTrigger" + char.ToUpper(word[0][0]) + word[0].Substring(1), other?.GetComponent<Collider>());
+                if (other != null)
+                {
+                    Find(word[1])?.SendMessage("OnTrigger" + char.ToUpper(word[0][0]) + word[0].Substring(1), other.GetComponent<Collider>());
+                }
                 break;
             case "show":
                 Show(word[1]);
