@@ -57,7 +57,8 @@ public class CheetahTests
     public void JumpCostsStaminaAndLocksItsButtonUntilRefilled()
     {
         Host.Buttons.Add("Jump");
-        Host.Frame();
+        Host.Frame(0);
+        Host.Frame(2);
         Assert.Equal(90, cheetah.Stamina);
         Assert.False(game.JumpButton.GetComponent<Button>().interactable);
         Host.Run(9.5f);
@@ -66,7 +67,7 @@ public class CheetahTests
         Assert.True(game.JumpButton.GetComponent<Button>().interactable);
         cheetah.Stamina = 10;
         Host.Buttons.Add("Jump");
-        Host.Frame();
+        Host.Run(0.04f);
         Assert.Equal(10, cheetah.Stamina, 1);
         Assert.True(Play.Shows("Not Enough Stamina"));
     }

@@ -53,6 +53,7 @@ public class CheetahController : MonoBehaviour
     [HideInInspector]
     public bool PickupAnimal;
     ThirdPersonCheetahCharacter Controller;
+    bool JumpPressed;
     private void Start()
     {
         CheetahHealthUpdate();
@@ -101,6 +102,15 @@ public class CheetahController : MonoBehaviour
         AttackTimerRoutine();
         StaminaDrain();
         Sound();
+    }
+    // A button is down for one frame, which may hold no physics step or several: the press is
+    // kept here and the next physics step acts on it once.
+    private void Update()
+    {
+        if (CrossPlatformInputManager.GetButtonDown("Jump"))
+        {
+            JumpPressed = true;
+        }
     }
     void RunCheck()
     {
@@ -274,8 +284,9 @@ public class CheetahController : MonoBehaviour
         }
         // A jump costs 10 stamina and needs more than 10; the jump button then refills by .01
         // every .1 s, so about 10 s before it is usable again.
-        if (CrossPlatformInputManager.GetButtonDown("Jump"))
+        if (JumpPressed)
         {
+            JumpPressed = false;
             if (Stamina <= 10)
             {
                 GameManager.Instance.FloatTextInfo("Not Enough Stamina", transform, StaminaColor);
