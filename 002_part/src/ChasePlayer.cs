@@ -11,7 +11,7 @@ public class ChasePlayer : MonoBehaviour
         // Touching a family member makes the prey run at the player, not at the family member.
         if (Player.gameObject.tag == "Family" && transform.parent.GetComponent<AnimalsAI>().isDead == false)
         {
-            transform.LookAt(GameObject.FindGameObjectWithTag("Player").transform);
+            transform.parent.LookAt(GameObject.FindGameObjectWithTag("Player").transform);
             transform.parent.GetComponent<AnimalsAI>().Runing = true;
             transform.parent.GetComponent<AnimalsAI>().target = GameObject.FindGameObjectWithTag("Player").transform;
         }

@@ -403,9 +403,9 @@ public class CheetahController : MonoBehaviour
         HealthBar.value = Health;
         GameManager.Instance.FloatTextInfo("-" + Damage.ToString(), transform, DamageColor);
         Healthtxt.text = Health.ToString("f0") + "/" + MaxHealth.ToString("f0");
-        // Health of 10 or less triggers a respawn even without death, so at 0 ReSpawnAuto is
-        // started twice.
-        if (Health <= 10)
+        // Health of 10 or less triggers a respawn even without death; a hit after death starts
+        // none, as the death's respawn is already under way.
+        if (Health <= 10 && !isDead)
         {
             StartCoroutine(GameManager.Instance.ReSpawnAuto());
             GameManager.Instance.GoogleAnalytic("Cheetah Step Back");
@@ -415,7 +415,6 @@ public class CheetahController : MonoBehaviour
 
             int W = Random.Range(1, 3);
             isDead = true;
-            StartCoroutine(GameManager.Instance.ReSpawnAuto());
             if (W == 1)
             {
                 anim.Play("Death");

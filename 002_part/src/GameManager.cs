@@ -87,8 +87,7 @@ public class GameManager : MonoBehaviour
     }
 
     /// <summary>
-    /// After a step back or a death the cheetah comes back at the respawn point, whole. A death
-    /// starts two copies; the second finds nothing left to restore.
+    /// After a step back or a death the cheetah comes back at the respawn point, whole.
     /// </summary>
     public IEnumerator ReSpawnAuto()
     {
