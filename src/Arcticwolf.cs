@@ -6,7 +6,7 @@ using System.Collections;
 /// Drives an Animator purely through bool parameters chosen by held keys; no parameter is ever
 /// cleared except by the blocks and coroutines here.
 /// </summary>
-[System.SerializableAttribute()]
+[Serializable]
 public class Arcticwolf : MonoBehaviour
 {
     /// <summary>

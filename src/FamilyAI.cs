@@ -334,7 +334,7 @@ public class FamilyAI : MonoBehaviour
     public void Damage(float Damage)
     {
         Blood.Play();
-        GameManager.Instance.FloatTextInfo("Help".ToString(), transform, Color.green);
+        GameManager.Instance.FloatTextInfo("Help", transform, Color.green);
         anim.Play("Hit");
     }
 

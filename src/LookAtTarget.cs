@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// Turns this object every frame so its forward axis points at the target.
 /// </summary>
-[System.SerializableAttribute()]
+[Serializable]
 public class LookAtTarget : MonoBehaviour
 {
     public Transform target;
