@@ -338,22 +338,22 @@ public class FamilyAI : MonoBehaviour
         anim.Play("Hit");
     }
 
-    void OnTriggerEnter(Collider Player)
+    void OnTriggerEnter(Collider other)
     {
-        if (Player.gameObject.tag == "Player" && Call == false && CanEat == true)
+        if (other.gameObject.tag == "Player" && Call == false && CanEat == true)
         {
-            transform.parent.transform.LookAt(Player.transform);
+            transform.parent.transform.LookAt(other.transform);
             RatotaionSet();
         }
         // Arriving home clears the chase and resumes wandering at a fresh waypoint.
-        if (Player.gameObject.tag == "IsHome" && PlayerController.isHome == true)
+        if (other.gameObject.tag == "IsHome" && PlayerController.isHome == true)
         {
             Runing = false;
             Activities();
             NewTarget();
             AgentAI.velocity = Vector3.zero;
         }
-        else if (Player.gameObject.tag == "FamilyAITarget" && PlayerController.Animal.isDead == false)
+        else if (other.gameObject.tag == "FamilyAITarget" && PlayerController.Animal.isDead == false)
         {
             AgentAI.velocity = Vector3.zero;
             Attacking = true;
@@ -362,11 +362,11 @@ public class FamilyAI : MonoBehaviour
         }
     }
 
-    void OnTriggerStay(Collider Player)
+    void OnTriggerStay(Collider other)
     {
         // Call blocks this, so a called member keeps following instead of pausing beside the
         // player.
-        if (Player.gameObject.tag == "Player" && Call == false)
+        if (other.gameObject.tag == "Player" && Call == false)
         {
             Family = true;
             FamilyTime();
@@ -383,9 +383,9 @@ public class FamilyAI : MonoBehaviour
     /// On leaving the player, the member resumes wandering at home. Away from home it follows the
     /// player again, reusing the existing target.
     /// </summary>
-    void OnTriggerExit(Collider Player)
+    void OnTriggerExit(Collider other)
     {
-        if (Player.gameObject.tag == "Player" && Call == false)
+        if (other.gameObject.tag == "Player" && Call == false)
         {
             if (PlayerController.isHome == true)
             {
@@ -397,9 +397,9 @@ public class FamilyAI : MonoBehaviour
             }
             Family = false;
         }
-        else if (Player.gameObject.tag == "FamilyAITarget" && PlayerController.Animal.isDead == false)
+        else if (other.gameObject.tag == "FamilyAITarget" && PlayerController.Animal.isDead == false)
         {
-            target = Player.transform;
+            target = other.transform;
             Attacking = false;
             Runing = true;
         }

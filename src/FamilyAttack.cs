@@ -28,19 +28,19 @@ public class FamilyAttack : MonoBehaviour
         }
     }
 
-    void OnTriggerStay(Collider Player)
+    void OnTriggerStay(Collider other)
     {
         // Damage needs three things at once: the owner in attack mode, this cooldown open, and
         // living prey. The prey's AnimalsAI sits on the trigger's parent.
-        if (Player.tag == "FamilyAITarget" && Animal.GetComponent<FamilyAI>().Attacking == true && Attacking == true && Player.transform.parent.GetComponent<AnimalsAI>().isDead == false)
+        if (other.tag == "FamilyAITarget" && Animal.GetComponent<FamilyAI>().Attacking == true && Attacking == true && other.transform.parent.GetComponent<AnimalsAI>().isDead == false)
         {
             Animal.GetComponent<FamilyAI>().Attack();
-            Animal.gameObject.transform.parent.transform.LookAt(Player.transform.parent.transform);
-            Animal.transform.position = Vector3.MoveTowards(Animal.transform.position, Player.transform.parent.transform.position, Time.deltaTime);
-            Player.transform.parent.GetComponent<AnimalsAI>().Damage(Animal.GetComponent<FamilyAI>().AttackPower);
+            Animal.gameObject.transform.parent.transform.LookAt(other.transform.parent.transform);
+            Animal.transform.position = Vector3.MoveTowards(Animal.transform.position, other.transform.parent.transform.position, Time.deltaTime);
+            other.transform.parent.GetComponent<AnimalsAI>().Damage(Animal.GetComponent<FamilyAI>().AttackPower);
             // Pulls the agent's parent toward the prey by 5 units per second, keeping the attacker
             // in contact during the hit.
-            Animal.gameObject.transform.parent.transform.position = Vector3.MoveTowards(Animal.gameObject.transform.parent.transform.position, Player.transform.position, Time.deltaTime * 5);
+            Animal.gameObject.transform.parent.transform.position = Vector3.MoveTowards(Animal.gameObject.transform.parent.transform.position, other.transform.position, Time.deltaTime * 5);
             Attacking = false;
         }
     }
