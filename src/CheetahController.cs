@@ -364,14 +364,14 @@ public class CheetahController : MonoBehaviour
         AttackReady = false;
         Claw.Play();
         audio.PlayOneShot(AttackSound);
-        // Random.Range with ints excludes the upper bound, so W is 1 or 2 and one of the two
+        // Random.Range with ints excludes the upper bound, so rand is 1 or 2 and one of the two
         // attack clips always plays.
-        int W = Random.Range(1, 3);
-        if (W == 1)
+        int rand = Random.Range(1, 3);
+        if (rand == 1)
         {
             anim.Play("Attack");
         }
-        else if (W == 2)
+        else if (rand == 2)
         {
             anim.Play("Attack1");
         }
@@ -413,13 +413,13 @@ public class CheetahController : MonoBehaviour
         if (Health <= 0)
         {
 
-            int W = Random.Range(1, 3);
+            int rand = Random.Range(1, 3);
             isDead = true;
-            if (W == 1)
+            if (rand == 1)
             {
                 anim.Play("Death");
             }
-            else if (W == 2)
+            else if (rand == 2)
             {
 
                 anim.Play("Death1");
@@ -444,12 +444,12 @@ public class CheetahController : MonoBehaviour
         StartCoroutine(StaminaRefill(EatRefillRate, Stamina + EatRefillRate,false));
         GameManager.Instance.FloatBeef(transform);
         GameManager.Instance.BeefAdd(1);
-        int W = Random.Range(1, 3);
-        if (W == 1)
+        int rand = Random.Range(1, 3);
+        if (rand == 1)
         {
             anim.Play("Eating");
         }
-        else if (W == 2)
+        else if (rand == 2)
         {
             anim.Play("Eating1");
         }
