@@ -71,7 +71,7 @@ public class AnimalsAI : MonoBehaviour
         }
     }
 
-    public void RatotaionSet()
+    public void RotationSet()
     {
         transform.rotation = transform.parent.transform.rotation;
     }

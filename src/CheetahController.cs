@@ -37,7 +37,7 @@ public class CheetahController : MonoBehaviour
     private float AttackInterval = 1f;
     public bool AttackReady = true;
     Image RunButton, JumpButton;
-    Sprite DefultSpriteRunButton;
+    Sprite DefaultSpriteRunButton;
 
     AudioSource audio;
     public AudioClip AttackSound, Idle, Howling, Walking, Runinig, InWaterSound;
@@ -59,7 +59,7 @@ public class CheetahController : MonoBehaviour
         CheetahHealthUpdate();
         RunButton = GameManager.Instance.RunButton;
         JumpButton = GameManager.Instance.JumpButton;
-        DefultSpriteRunButton = RunButton.sprite;
+        DefaultSpriteRunButton = RunButton.sprite;
         AttackTimer = AttackInterval;
         isDead = false;
         Attacking = false;
@@ -141,7 +141,7 @@ public class CheetahController : MonoBehaviour
                 Controller.m_AnimSpeedMultiplier = 1;
             Controller.m_MoveSpeedMultiplier = WalkSpeed;
             anim.SetBool("Run", false);
-            RunButton.sprite = DefultSpriteRunButton;
+            RunButton.sprite = DefaultSpriteRunButton;
         }
         // The blood overlay shows at 10 health or less, but never once dead.
         if (Health <= 10 && !isDead)
@@ -498,7 +498,7 @@ public class CheetahController : MonoBehaviour
             Animal.gameObject.transform.parent.transform.parent = GameManager.Instance.CheetahMouth.transform;
             Animal.gameObject.transform.parent.transform.position = GameManager.Instance.CheetahMouth.transform.position;
             Animal.gameObject.transform.parent.transform.rotation = GameManager.Instance.CheetahMouth.transform.rotation;
-            Animal.RatotaionSet();
+            Animal.RotationSet();
 
             PickupAnimal = true;
             Animal.InCheetahMouth = true;
@@ -508,7 +508,7 @@ public class CheetahController : MonoBehaviour
         {
             PickupAnimal = false;
             Animal.InCheetahMouth = false;
-            Animal.RatotaionSet();
+            Animal.RotationSet();
             Animal.gameObject.transform.parent.GetComponent<NavMeshAgent>().enabled = true;
             Animal.gameObject.transform.parent.transform.parent = GameManager.Instance.Animals.transform;
             GameManager.Instance.GoogleAnalytic("Drop " + Animal.name);

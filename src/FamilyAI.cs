@@ -118,7 +118,7 @@ public class FamilyAI : MonoBehaviour
         }
     }
 
-    public void RatotaionSet()
+    public void RotationSet()
     {
         transform.rotation = transform.parent.transform.rotation;
     }
@@ -232,7 +232,7 @@ public class FamilyAI : MonoBehaviour
         StateChangeTimer = StateChangeInterval;
         TimeStarts = true;
         // Snaps the child back to the parent's facing after any LookAt or ground tilt.
-        RatotaionSet();
+        RotationSet();
     }
 
     void GetWaypoints()
@@ -343,7 +343,7 @@ public class FamilyAI : MonoBehaviour
         if (other.gameObject.tag == "Player" && Call == false && CanEat == true)
         {
             transform.parent.transform.LookAt(other.transform);
-            RatotaionSet();
+            RotationSet();
         }
         // Arriving home clears the chase and resumes wandering at a fresh waypoint.
         if (other.gameObject.tag == "IsHome" && PlayerController.isHome == true)
